@@ -250,8 +250,11 @@ public class DBInventoryRepository: IInventoryRepository
                 ).ToList();
         
         // Rows of batch-tracked types are kept as they are. Rows of pallet-tracked types are kept
-        // only when they sit on a handling unit. The lookups expect every grouped product and its
-        // type to be in the lists loaded above.
+        // only when they sit on a handling unit. Rows whose product type tracks neither are left
+        // out first, since their type is not in the lists loaded above.
+        stockLevels = stockLevels
+            .Where(sl => includedProductTypes.ContainsKey(includedProducts[sl.ProductId].ProductTypeId))
+            .ToList();
         stockLevels = stockLevels
             .Where(sl => trackBatches.Select(tb => tb.Id).Contains(
                 includedProductTypes[includedProducts[sl.ProductId].ProductTypeId].StockTrackingTypeId
@@ -279,7 +282,7 @@ public class DBInventoryRepository: IInventoryRepository
         }); 
         
         var handlingUnitIds = stockLevels
-            .Select(sl => sl.HandlingUnit?.Id)
+            .Select(sl => sl.HandlingUnitId)
             .Distinct()
             .ToList();
         

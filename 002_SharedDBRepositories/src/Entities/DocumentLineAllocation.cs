@@ -1,0 +1,5 @@
+namespace Shared.Data.Entities;
+
+public class DocumentLineAllocation : AllocationEntity
+{
+}

@@ -1,0 +1,7 @@
+namespace Shared.Data.Entities;
+
+public class Lot
+{
+    public Guid? Id { get; set; }
+    public string? Code { get; set; }
+}

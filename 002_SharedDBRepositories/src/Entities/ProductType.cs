@@ -1,0 +1,7 @@
+namespace Shared.Data.Entities;
+
+public class ProductType
+{
+    public Guid? Id { get; set; }
+    public Guid StockTrackingTypeId { get; set; }
+}
