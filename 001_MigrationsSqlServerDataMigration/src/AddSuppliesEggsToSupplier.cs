@@ -13,5 +13,23 @@ namespace Migrations.SqlServer.Data.Migrations
     [Migration("20250416094415_AddSuppliesEggsToSupplier")]
     public partial class AddSuppliesEggsToSupplier : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<bool>(
+                name: "SuppliesEggs",
+                table: "Suppliers",
+                type: "bit",
+                nullable: false,
+                defaultValue: false);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropColumn(
+                name: "SuppliesEggs",
+                table: "Suppliers");
+        }
     }
 }

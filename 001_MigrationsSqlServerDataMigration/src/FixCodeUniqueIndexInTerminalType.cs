@@ -20,5 +20,33 @@ namespace Migrations.SqlServer.Data.Migrations
         public FixCodeUniqueIndexInTerminalType()
         {
         }
+
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropIndex(
+                name: "IX_TerminalTypes_Code",
+                table: "TerminalTypes");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_TerminalTypes_Code",
+                table: "TerminalTypes",
+                column: "Code",
+                unique: true);
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.DropIndex(
+                name: "IX_TerminalTypes_Code",
+                table: "TerminalTypes");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_TerminalTypes_Code",
+                table: "TerminalTypes",
+                column: "Code",
+                unique: false);
+        }
     }
 }

@@ -8,5 +8,30 @@ namespace Migrations.SqlServer.Data.Migrations {
     /// <inheritdoc />
     public partial class FixEggGradeCodeSeeds : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.UpdateData(
+                table: "EggGrades",
+                keyColumns: new[] { "Id" },
+                keyColumnTypes: new[] { "int" },
+                keyValues: new object[,] { { 1 }, { 2 }, { 3 }, { 4 } },
+                columns: new[] { "Code" },
+                columnTypes: new[] { "nvarchar(max)" },
+                values: new object[,] { { "S" }, { "M" }, { "L" }, { "XL" } });
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.UpdateData(
+                table: "EggGrades",
+                keyColumns: new[] { "Id" },
+                keyColumnTypes: new[] { "int" },
+                keyValues: new object[,] { { 1 }, { 2 }, { 3 }, { 4 } },
+                columns: new[] { "Code" },
+                columnTypes: new[] { "nvarchar(max)" },
+                values: new object[,] { { "1" }, { "2" }, { "3" }, { "4" } });
+        }
     }
 }

@@ -22,6 +22,7 @@ public partial class InsertEggsReceiptIntoTerminalScreen : Migration
         migrationBuilder.InsertData(
             table: "Contentions",
             columns: new[] { "Id", "BaseTypeId", "Description", "DiscriminatedType", "EstablishedAt", "Key", "Model", "Modified", "ModifiedBy", "Name", "Note", "Order", "Tag", "TenantCode", "UniqueId" },
+            columnTypes: new[] { "int", "int", "nvarchar(max)", "nvarchar(max)", "datetimeoffset", "nvarchar(max)", "nvarchar(max)", "datetimeoffset", "nvarchar(max)", "nvarchar(max)", "nvarchar(max)", "int", "nvarchar(max)", "nvarchar(max)", "nvarchar(36)" },
             values: new object[,]
             {
                 { 2271, 22, "List eggs wastages", "Common.List.EggsWastage.Screen", new DateTimeOffset(new DateTime(2025, 3, 21, 0, 0, 0, 0, DateTimeKind.Unspecified).AddTicks(1009), new TimeSpan(0, 0, 0, 0, 0)), "Common.List.EggsWastage.Screen", "{\"Language\":\"en-US\",\"Title\":\"List eggs wastages\",\"Icon\":\"fal fa-mobile\",\"Value\":\"Common.List.EggsWastage.Screen\"}", new DateTimeOffset(new DateTime(2025, 4, 16, 9, 7, 54, 454, DateTimeKind.Unspecified).AddTicks(9539), new TimeSpan(0, 0, 0, 0, 0)), "SYSTEM", "B00402 - 02 - EggsWastage", null, 153, "{\"Value\":\"Common.List.EggsWastage.Screen\"}", "BACKOFFICEDEV", "01954e38-fa86-7000-8fb9-e085732e4300" },
@@ -37,12 +38,14 @@ public partial class InsertEggsReceiptIntoTerminalScreen : Migration
         migrationBuilder.DeleteData(
             table: "Contentions",
             keyColumn: "Id",
+            keyColumnType: "int",
             keyValue: 2271);
 
         // Removing this row by Id only reverses the second insert of Up.
         migrationBuilder.DeleteData(
             table: "Contentions",
             keyColumn: "Id",
+            keyColumnType: "int",
             keyValue: 2272);
     }
 }
