@@ -326,7 +326,8 @@ public class DBInventoryRepository: IInventoryRepository
                 EndDate = filter.EndDate,
                 StartDate = filter.StartDate,
                 HandlingUnitId = filter.HandlingUnitId,
-                LotCode = filter.LotCode
+                LotCode = filter.LotCode,
+                LocationId = filter.LocationId
             };
         
         var historyMovementQuery = BuildMovementQuery(historyFilter);
