@@ -198,7 +198,7 @@ public class DBInventoryRepository: IInventoryRepository
             p => filter == null || 
                  filter.ProductId == null || 
                  p.Id == filter.ProductId.Value ||
-                 productTypes.Select(pt => pt.Id)!.Contains(p.ProductTypeId)
+                 productTypes.Select(pt => pt.Id).Contains(p.ProductTypeId)
         );
 
         // Grouping runs on the server over the signed movements, so each StockLevel is a net
@@ -334,7 +334,7 @@ public class DBInventoryRepository: IInventoryRepository
         
         // Summing per document, side and key collapses the lines of one document into one
         // movement. Groups that cancel to zero are removed.
-        var stockLevels = await historyMovementQuery
+        var stockMovements = await historyMovementQuery
             .GroupBy(x => new { 
                 x.DocumentId,
                 x.ProductId, 
@@ -365,15 +365,15 @@ public class DBInventoryRepository: IInventoryRepository
             .OrderBy(x => x.Date)
             .ToListAsync();
         
-        // Step 6: Optimized filtering using list.Count instead of Any() and sublist extraction
-        int firstVisibleIndex = filter?.StartDate == null ? 0 : FindStartIndex(stockLevels, filter.StartDate.Value);
+        // Movements dated before StartDate are passed over, then Skip and Take page the rest.
+        int firstVisibleIndex = filter?.StartDate == null ? 0 : FindStartIndex(stockMovements, filter.StartDate.Value);
 
-        int remainingVisibleCount = stockLevels.Count - firstVisibleIndex;
+        int remainingVisibleCount = stockMovements.Count - firstVisibleIndex;
         int skipCount = filter?.Skip ?? 0;
         
         int takeCount = filter?.Take == null ? remainingVisibleCount - skipCount : filter.Take.Value;
 
-        return stockLevels.Skip(firstVisibleIndex + skipCount).Take(takeCount).ToList();
+        return stockMovements.Skip(firstVisibleIndex + skipCount).Take(takeCount).ToList();
     }
 
     /// <summary>
@@ -494,7 +494,7 @@ public class DBInventoryRepository: IInventoryRepository
     {
         // Additions and withdrawals are concatenated with opposite signs, so a single grouped sum
         // yields the net per product.
-        var additions = await _dbContext
+        var stockTotals = await _dbContext
             .DocumentLineAllocations.AsNoTracking()
             .Where(dla => productIds.Contains(dla.ProductId!.Value) && dla.Document != null && dla.Document.DocumentStatus != null)
             .Where(dla => dla.DestinationLocationId != null && dla.DestinationLocation!.Type.HasStock)
@@ -522,7 +522,7 @@ public class DBInventoryRepository: IInventoryRepository
             .Select(g => new {ProductId = g.Key, TotalStock = g.Sum(x => x.Quantity)})
             .ToListAsync();
 
-        return additions
+        return stockTotals
             .ToDictionary(
                 x => x.ProductId!.Value, 
                 x => x.TotalStock
