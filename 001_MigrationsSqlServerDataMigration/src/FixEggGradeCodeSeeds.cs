@@ -3,9 +3,9 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 using Shared.Data.DbContexts;
 using Microsoft.EntityFrameworkCore;
 namespace Migrations.SqlServer.Data.Migrations {
+    /// <inheritdoc />
     [DbContext(typeof(AppDbContext))]
     [Migration("20250415140338_FixEggGradeCodeSeeds")]
-    /// <inheritdoc />
     public partial class FixEggGradeCodeSeeds : Migration
     {
         /// <inheritdoc />
